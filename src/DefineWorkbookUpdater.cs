@@ -89,7 +89,7 @@ namespace UpdateDefineXLS
                     object last = workbook.Worksheets[count];
                     // A missing "DATA" sheet is added after the current last sheet, so the
                     // existing sheet order does not change.
-                    worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets.Add(misValue, last, count, misValue);
+                    worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets.Add(misValue, last, misValue, misValue);
                     worksheet.Name = "DATA";
                 }
                 // Activating the sheet is not needed for the writes below, since every cell is
@@ -350,7 +350,7 @@ namespace UpdateDefineXLS
         {
             try
             {
-                String[] values = { "Ad Hoc", "Analysis", "Grouping Qualifier", "Identifier", "Key", "Primary Safety",
+                String[] values = { "Role values", "Ad Hoc", "Analysis", "Grouping Qualifier", "Identifier", "Key", "Primary Safety",
                                       "Qualifier", "Record Qualifier", "Result Qualifier", "Secondary Efficacy", "Selection",
                                       "Synonym Qualifier", "Tabulations", "Timing", "Topic", "Variable Qualifier"
                                   };
