@@ -108,17 +108,14 @@ namespace Microsoft.Office.Interop.Excel
         {
             int number = Count is System.Reflection.Missing ? 1 : Convert.ToInt32(Count);
             int position = ((Worksheet)After).Sheet.Position;
-            Worksheet first = null;
             for (int i = 1; i <= number; i++)
             {
                 int suffix = book.Worksheets.Count + 1;
                 while (book.Worksheets.Contains("Sheet" + suffix))
                     suffix++;
-                Worksheet added = new Worksheet(book.Worksheets.Add("Sheet" + suffix, position + i));
-                if (first == null)
-                    first = added;
+                book.Worksheets.Add("Sheet" + suffix, position + i);
             }
-            return first;
+            return new Worksheet(book.Worksheet(position + 1));
         }
     }
 
