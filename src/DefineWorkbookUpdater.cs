@@ -41,7 +41,9 @@ namespace UpdateDefineXLS
                 // Excel stays hidden, because the tool runs without anyone interacting with the
                 // Excel window.
                 excel.Visible = false;
-                workbook = excel.Workbooks.Open(pathFileExcel, misValue, readOnly, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue);
+                // Excel resolves a relative path against its own default folder, so it gets the
+                // full path of the file that was checked above.
+                workbook = excel.Workbooks.Open(System.IO.Path.GetFullPath(pathFileExcel), misValue, readOnly, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue);
 
                 Boolean isExcelDefine = false;
                 Boolean isExcelData = false;
@@ -258,6 +260,9 @@ namespace UpdateDefineXLS
                 // before any validation is added here. Renaming a list means changing both the
                 // string passed to its builder and the formula that uses it.
                 object hasOriginList = "=Ori";
+                // Excel refuses to add a validation to cells that already have one, as they do
+                // after an earlier run, so any validation there is deleted first.
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 // With ShowError off, a value that is not in the list is still accepted. The
@@ -269,18 +274,21 @@ namespace UpdateDefineXLS
                 // The same object variable is reused for each formula. Each formula is "="
                 // followed by the name given to the matching list builder.
                 hasOriginList = "=" + tableX;
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
 
                 range = worksheet.get_Range(worksheet.Cells[2, selectColNameVariable], worksheet.Cells[worksheet.Rows.Count, selectColNameVariable]);
                 hasOriginList = "=" + tableX2;
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
 
                 range = worksheet.get_Range(worksheet.Cells[2, selectColLabelVariable], worksheet.Cells[worksheet.Rows.Count, selectColLabelVariable]);
                 hasOriginList = "=" + tableX3;
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
@@ -288,6 +296,7 @@ namespace UpdateDefineXLS
                 // selectRole
                 range = worksheet.get_Range(worksheet.Cells[2, selectColRole], worksheet.Cells[worksheet.Rows.Count, selectColRole]);
                 hasOriginList = "=" + tableX5;
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
@@ -295,6 +304,7 @@ namespace UpdateDefineXLS
                 // selectType
                 range = worksheet.get_Range(worksheet.Cells[2, selectColType], worksheet.Cells[worksheet.Rows.Count, selectColType]);
                 hasOriginList = "=" + tableX4;
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
@@ -302,6 +312,7 @@ namespace UpdateDefineXLS
                 // selectStructure
                 range = worksheet.get_Range(worksheet.Cells[2, selectColStructure], worksheet.Cells[worksheet.Rows.Count, selectColStructure]);
                 hasOriginList = "=" + tableX6;
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
@@ -309,6 +320,7 @@ namespace UpdateDefineXLS
                 // selectClass
                 range = worksheet.get_Range(worksheet.Cells[2, selectColClass], worksheet.Cells[worksheet.Rows.Count, selectColClass]);
                 hasOriginList = "=" + tableX7;
+                range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;

@@ -3,6 +3,8 @@
 // and members that DefineWorkbookUpdater.cs calls, and hands the real reading and writing of the
 // .xlsx file on to ClosedXML. Only .xlsx workbooks can be opened through it.
 using System;
+using System.Linq;
+using System.Runtime.InteropServices;
 using ClosedXML.Excel;
 
 namespace Microsoft.Office.Interop.Excel
@@ -250,12 +252,23 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Gives the range a list validation whose source is Formula1, such as "=Ori", replacing
-        /// any validation it had. Alert style, operator and Formula2 don't apply to a list.
+        /// Gives the range a list validation whose source is Formula1, such as "=Ori". Like Excel,
+        /// it refuses a range where any cell already has a validation; Delete removes that first.
+        /// Alert style, operator and Formula2 don't apply to a list.
         /// </summary>
         public void Add(XlDVType Type, object AlertStyle, object Operator, object Formula1, object Formula2)
         {
+            if (block.Worksheet.DataValidations.GetAllInRange(block.RangeAddress).Any())
+                throw new COMException("The range already has a data validation.");
             block.CreateDataValidation().List(Formula1.ToString().TrimStart('='));
+        }
+
+        /// <summary>
+        /// Removes the validation from the cells of the range.
+        /// </summary>
+        public void Delete()
+        {
+            block.Clear(XLClearOptions.DataValidation);
         }
 
         /// <summary>

@@ -101,6 +101,7 @@ namespace UpdateDefineXLS.Tests
                 Assert.Equal(new[] { "Cover", "_DEFINE1", "Notes", "DATA" }, book.Worksheets.Select(ws => ws.Name));
                 Assert.Equal("DATA!$A$2:$A$4", book.DefinedName("Ori").RefersTo);
                 Assert.Equal("DATA!$I$2:$I$7", book.DefinedName("Class").RefersTo);
+                Assert.Equal("Roles", book.Worksheet("_DEFINE1").Cell(2, 15).GetDataValidation().Value);
             }
         }
 
