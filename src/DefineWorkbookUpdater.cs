@@ -127,36 +127,36 @@ namespace UpdateDefineXLS
                 // Each list gets its own column on "DATA", from 2 through 9. Column 1 holds "Ori",
                 // so every list needs a distinct column or it would overwrite another.
                 int i = 2;
-                String tableX = "Datasets";
-                createDatasetList(excel, worksheet, i, tableX);
+                String datasetListName = "Datasets";
+                createDatasetList(excel, worksheet, i, datasetListName);
 
                 i = 3;
-                String tableX1 = "DatasetLabels";
-                createDatasetLabelList(excel, worksheet, i, tableX1);
+                String datasetLabelListName = "DatasetLabels";
+                createDatasetLabelList(excel, worksheet, i, datasetLabelListName);
 
                 i = 4;
-                String tableX2 = "Variables";
-                createVariableList(excel, worksheet, i, tableX2);
+                String variableListName = "Variables";
+                createVariableList(excel, worksheet, i, variableListName);
 
                 i = 5;
-                String tableX3 = "VariableLabels";
-                createVariableLabelList(excel, worksheet, i, tableX3);
+                String variableLabelListName = "VariableLabels";
+                createVariableLabelList(excel, worksheet, i, variableLabelListName);
 
                 i = 6;
-                String tableX4 = "Types";
-                createTypeList(excel, worksheet, i, tableX4);
+                String typeListName = "Types";
+                createTypeList(excel, worksheet, i, typeListName);
 
                 i = 7;
-                String tableX5 = "Roles";
-                createRoleList(excel, worksheet, i, tableX5);
+                String roleListName = "Roles";
+                createRoleList(excel, worksheet, i, roleListName);
 
                 i = 8;
-                String tableX6 = "Structure";
-                createStructureList(excel, worksheet, i, tableX6);
+                String structureListName = "Structure";
+                createStructureList(excel, worksheet, i, structureListName);
 
                 i = 9;
-                String tableX7 = "Class";
-                createClassList(excel, worksheet, i, tableX7);
+                String classListName = "Class";
+                createClassList(excel, worksheet, i, classListName);
 
 
                 // This search always finds "_DEFINE1", because its existence was checked above.
@@ -273,21 +273,21 @@ namespace UpdateDefineXLS
                 range = worksheet.get_Range(worksheet.Cells[2, selectColRoleVariable], worksheet.Cells[worksheet.Rows.Count, selectColRoleVariable]);
                 // The same object variable is reused for each formula. Each formula is "="
                 // followed by the name given to the matching list builder.
-                hasOriginList = "=" + tableX;
+                hasOriginList = "=" + datasetListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
 
                 range = worksheet.get_Range(worksheet.Cells[2, selectColNameVariable], worksheet.Cells[worksheet.Rows.Count, selectColNameVariable]);
-                hasOriginList = "=" + tableX2;
+                hasOriginList = "=" + variableListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
                 range.Validation.ShowError = false;
 
                 range = worksheet.get_Range(worksheet.Cells[2, selectColLabelVariable], worksheet.Cells[worksheet.Rows.Count, selectColLabelVariable]);
-                hasOriginList = "=" + tableX3;
+                hasOriginList = "=" + variableLabelListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
@@ -295,7 +295,7 @@ namespace UpdateDefineXLS
                 
                 // selectRole
                 range = worksheet.get_Range(worksheet.Cells[2, selectColRole], worksheet.Cells[worksheet.Rows.Count, selectColRole]);
-                hasOriginList = "=" + tableX5;
+                hasOriginList = "=" + roleListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
@@ -303,7 +303,7 @@ namespace UpdateDefineXLS
 
                 // selectType
                 range = worksheet.get_Range(worksheet.Cells[2, selectColType], worksheet.Cells[worksheet.Rows.Count, selectColType]);
-                hasOriginList = "=" + tableX4;
+                hasOriginList = "=" + typeListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
@@ -311,7 +311,7 @@ namespace UpdateDefineXLS
 
                 // selectStructure
                 range = worksheet.get_Range(worksheet.Cells[2, selectColStructure], worksheet.Cells[worksheet.Rows.Count, selectColStructure]);
-                hasOriginList = "=" + tableX6;
+                hasOriginList = "=" + structureListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
@@ -319,7 +319,7 @@ namespace UpdateDefineXLS
 
                 // selectClass
                 range = worksheet.get_Range(worksheet.Cells[2, selectColClass], worksheet.Cells[worksheet.Rows.Count, selectColClass]);
-                hasOriginList = "=" + tableX7;
+                hasOriginList = "=" + classListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
                                     Type.Missing, Type.Missing, hasOriginList, Type.Missing);
