@@ -247,14 +247,14 @@ namespace UpdateDefineXLS
 
                 // 14 is "Origin", 15 is "Role", 6 is "Type", 11 is "Structure" and 13 is "Class".
                 // If a header moves, its number here has to move with it.
-                int slectColOrigin = 14;
+                int selectColOrigin = 14;
                 int selectColRole = 15;
                 int selectColType = 6;
                 int selectColStructure = 11;
                 int selectColClass = 13;
                 
                 // selectColOrigin
-                range = worksheet.get_Range(worksheet.Cells[2, slectColOrigin], worksheet.Cells[worksheet.Rows.Count, slectColOrigin]);
+                range = worksheet.get_Range(worksheet.Cells[2, selectColOrigin], worksheet.Cells[worksheet.Rows.Count, selectColOrigin]);
                 // The validation formulas refer to names such as "Ori" and "Datasets", which are
                 // only defined by the list builders above. The lists must therefore be created
                 // before any validation is added here. Renaming a list means changing both the
