@@ -241,7 +241,7 @@ namespace UpdateDefineXLS
                 // These are 1-based column numbers on "_DEFINE1". They must match the header
                 // positions written above: for example, 3 is "Dataset Name", 5 is "Variable Name",
                 // 8 is "Variable Label".
-                int selectColRoleVariable = 3;
+                int selectColDataset = 3;
                 int selectColNameVariable = 5;
                 int selectColLabelVariable = 8;
 
@@ -269,8 +269,8 @@ namespace UpdateDefineXLS
                 // dropdown offers choices but does not restrict what is typed.
                 range.Validation.ShowError = false;
                                 
-                //selectColVariable
-                range = worksheet.get_Range(worksheet.Cells[2, selectColRoleVariable], worksheet.Cells[worksheet.Rows.Count, selectColRoleVariable]);
+                // selectDataset
+                range = worksheet.get_Range(worksheet.Cells[2, selectColDataset], worksheet.Cells[worksheet.Rows.Count, selectColDataset]);
                 // The same object variable is reused for each formula. Each formula is "="
                 // followed by the name given to the matching list builder.
                 hasOriginList = "=" + datasetListName;
