@@ -259,12 +259,12 @@ namespace UpdateDefineXLS
                 // only defined by the list builders above. The lists must therefore be created
                 // before any validation is added here. Renaming a list means changing both the
                 // string passed to its builder and the formula that uses it.
-                object hasOriginList = "=Ori";
+                object listFormula = "=Ori";
                 // Excel refuses to add a validation to cells that already have one, as they do
                 // after an earlier run, so any validation there is deleted first.
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 // With ShowError off, a value that is not in the list is still accepted. The
                 // dropdown offers choices but does not restrict what is typed.
                 range.Validation.ShowError = false;
@@ -273,56 +273,56 @@ namespace UpdateDefineXLS
                 range = worksheet.get_Range(worksheet.Cells[2, selectColDataset], worksheet.Cells[worksheet.Rows.Count, selectColDataset]);
                 // The same object variable is reused for each formula. Each formula is "="
                 // followed by the name given to the matching list builder.
-                hasOriginList = "=" + datasetListName;
+                listFormula = "=" + datasetListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 range.Validation.ShowError = false;
 
                 range = worksheet.get_Range(worksheet.Cells[2, selectColNameVariable], worksheet.Cells[worksheet.Rows.Count, selectColNameVariable]);
-                hasOriginList = "=" + variableListName;
+                listFormula = "=" + variableListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 range.Validation.ShowError = false;
 
                 range = worksheet.get_Range(worksheet.Cells[2, selectColLabelVariable], worksheet.Cells[worksheet.Rows.Count, selectColLabelVariable]);
-                hasOriginList = "=" + variableLabelListName;
+                listFormula = "=" + variableLabelListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 range.Validation.ShowError = false;
                 
                 // selectRole
                 range = worksheet.get_Range(worksheet.Cells[2, selectColRole], worksheet.Cells[worksheet.Rows.Count, selectColRole]);
-                hasOriginList = "=" + roleListName;
+                listFormula = "=" + roleListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 range.Validation.ShowError = false;
 
                 // selectType
                 range = worksheet.get_Range(worksheet.Cells[2, selectColType], worksheet.Cells[worksheet.Rows.Count, selectColType]);
-                hasOriginList = "=" + typeListName;
+                listFormula = "=" + typeListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 range.Validation.ShowError = false;
 
                 // selectStructure
                 range = worksheet.get_Range(worksheet.Cells[2, selectColStructure], worksheet.Cells[worksheet.Rows.Count, selectColStructure]);
-                hasOriginList = "=" + structureListName;
+                listFormula = "=" + structureListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 range.Validation.ShowError = false;
 
                 // selectClass
                 range = worksheet.get_Range(worksheet.Cells[2, selectColClass], worksheet.Cells[worksheet.Rows.Count, selectColClass]);
-                hasOriginList = "=" + classListName;
+                listFormula = "=" + classListName;
                 range.Validation.Delete();
                 range.Validation.Add(XlDVType.xlValidateList,
-                                    Type.Missing, Type.Missing, hasOriginList, Type.Missing);
+                                    Type.Missing, Type.Missing, listFormula, Type.Missing);
                 range.Validation.ShowError = false;
 
                 // Saving happens only after all validation has been added. An exception anywhere
